@@ -6,7 +6,7 @@ using XLuSharpLibrary;
 using BHair.Business.BaseData;
 using BHair.Business.Entity;
 using BHair.Business.Table;
-using WinFormsUI.Docking;
+using WeifenLuo.WinFormsUI.Docking;
 
 namespace norriria.Business
 {

@@ -19,6 +19,7 @@ namespace norriria.Business
 		private ImageList imageListroom;
 		private System.ComponentModel.IContainer components = null;
 		private Timer timer1;
+		private HashSet<int> sentPays = new HashSet<int>();
 
 		/// <summary>
 		/// 构造函数
@@ -129,8 +130,7 @@ namespace norriria.Business
 				//获得房间和服务位名字    
 				Room R1 = new Room(p.roomid);
 				Beds R2 = new Beds(p.bedid);
-				// An entry stays expired on every later refresh, so sendmsgdz runs again each
-				// minute until the session is checked out.
+				// sentPays holds the PayIDs already told, so each notice goes out once.
 				if (elapsedMinutes >= jsms)
 				{
 					// ImageIndex 1 is the expired icon and 0 the in-service icon, matching the
@@ -139,7 +139,7 @@ namespace norriria.Business
 					sOhter = "\n[点我结算]";
 					item.ForeColor = Color.Red;
 					//发送信息给店长和经理
-					sendmsgdz(p, R1.Name, R2.Name);
+					if (sentPays.Add(p.PayID)) sendmsgdz(p, R1.Name, R2.Name);
 				}
 				else { i = 0; sOhter = "\n服务中 余时：[" + (jsms - elapsedMinutes) + "]分"; }
 				item.ImageIndex = i;
@@ -202,6 +202,7 @@ namespace norriria.Business
 			// SelectedItems is read on any click; a click that selects no entry leaves it empty.
 			frmjsjs ffjs = new frmjsjs(this.listViewroom.SelectedItems[0].Name);
 			DialogResult result = ffjs.ShowDialog();
+			ffjs.Dispose();
 			if (result == DialogResult.OK)
 			{
 				//刷新界面

@@ -50,7 +50,7 @@ public class JsPayListTests
 	{
 		Pay(90, 60);
 		Pay(10, 60);
-		using (var f = new frmjspaylist()) Show(f);
+		using (var f = new frmjspaylist()) { Show(f); Call(f, "timer1_Tick"); }
 		string box = File.ReadAllText("outbox.txt");
 		Assert.Equal(new[] { "[wx1]", "[dz]", "[jl]" }, box.Split('\n').Where(l => l.StartsWith("[")));
 		Assert.Contains("房间：A01\n服务位：B1\n项目：足疗\n时长：60分钟\n已经到钟，请提醒客户！", box);

@@ -114,8 +114,8 @@ namespace norriria.Business
 
 			Pays pays = new Pays();
 			List<Pays> ps = pays.SelectListJsPay();
-			int i = 0;
-			string sOhter = "服务中";
+			int imageIndex = 0;
+			string sStatus = "服务中";
 			foreach (Pays p in ps)
 			{
 				ListViewItem item = new ListViewItem();
@@ -128,22 +128,22 @@ namespace norriria.Business
 				int elapsedMinutes = (int)pTimeSpan.TotalMinutes;
 				int jsms = p.jsms;
 				//获得房间和服务位名字    
-				Room R1 = new Room(p.roomid);
-				Beds R2 = new Beds(p.bedid);
+				Room room = new Room(p.roomid);
+				Beds bed = new Beds(p.bedid);
 				// sentPays holds the PayIDs already told, so each notice goes out once.
 				if (elapsedMinutes >= jsms)
 				{
 					// ImageIndex 1 is the expired icon and 0 the in-service icon, matching the
 					// image list keys.
-					i = 1;
-					sOhter = "\n[点我结算]";
+					imageIndex = 1;
+					sStatus = "\n[点我结算]";
 					item.ForeColor = Color.Red;
 					//发送信息给店长和经理
-					if (sentPays.Add(p.PayID)) sendmsgdz(p, R1.Name, R2.Name);
+					if (sentPays.Add(p.PayID)) sendmsgdz(p, room.Name, bed.Name);
 				}
-				else { i = 0; sOhter = "\n服务中 余时：[" + (jsms - elapsedMinutes) + "]分"; }
-				item.ImageIndex = i;
-				item.Text = R1.Name + "-" + R2.Name + sOhter;
+				else { imageIndex = 0; sStatus = "\n服务中 余时：[" + (jsms - elapsedMinutes) + "]分"; }
+				item.ImageIndex = imageIndex;
+				item.Text = room.Name + "-" + bed.Name + sStatus;
 				// The entry name holds the PayID so the click handler can pass it to checkout.
 				item.Name = p.PayID.ToString();
 				listViewroom.Items.Add(item);
